@@ -1,25 +1,111 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
+/// <summary>
+/// One test a job, on the example's scene and through its commands. The scene is shared state, so
+/// these tests stay in one class, which xunit runs one at a time.
+/// </summary>
 public class JobTests
 {
-    [Fact]
-    public void WalkingOntoALooseFishPicksItUp()
+    static string[] Play(params string[] commands)
     {
-        Engine.Reset();
-        var player = new GameObject("Player");
-        player.AddComponent<Collider>();
-        var carrier = player.AddComponent<Player>();
-        var fish = new GameObject("Goldfish");
-        fish.transform.position = new Vector3(5, 0, 0);
-        fish.AddComponent<Collider>();
-        var goldfish = fish.AddComponent<Animal>();
-        Engine.Frame();
+        Scene.Build();
+        string[] screen = null;
+        foreach (string command in commands) {
+            screen = Run(command);
+        }
+        return screen;
+    }
 
-        player.transform.position = fish.transform.position;
-        Engine.Frame();
+    static string[] Run(string command) => Program.Run(command).Split('\n');
 
-        Assert.Equal(new[] { goldfish }, carrier.Animals);
+    [Fact]
+    public void WalkingOntoLooseFishPicksThemUp()
+    {
+        Assert.Contains("Carrying 2 of 3: Goldfish, Clownfish", Play("walk Goldfish", "walk Clownfish"));
         Assert.Empty(Object.FindObjectsOfType<Animal>());
+    }
+
+    [Fact]
+    public void TheCounterSellsBasicFishWhileThePlayerHasRoom()
+    {
+        string[] screen = Play("walk Counter");
+        Assert.Contains("[Basic]", screen);
+        Assert.Contains("[Salt]", screen);
+        Assert.DoesNotContain("[Basic]", Run("walk Floor"));
+
+        Play("walk Counter", "click Basic");
+        Image[] images = Object.FindObjectsOfType<Image>();
+        Assert.Equal(images.First(i => i.gameObject.name == "Basic").color, images.First(i => i.gameObject.name == "FishPanel").color);
+        Run("click Goldfish");
+        Run("click Guppy");
+        Assert.Contains("Carrying 3 of 3: Goldfish, Guppy, Goldfish", Run("click Goldfish"));
+        Assert.Contains("Carrying 3 of 3: Goldfish, Guppy, Goldfish", Run("click Guppy"));
+    }
+
+    [Fact]
+    public void ATankIsRepairedThenStockedWithItsOwnFishAndUpgradedToTheLastLevel()
+    {
+        string[] screen = Play("walk Goldfish", "walk Clownfish", "walk Counter", "click Basic", "click Guppy",
+            "walk BasicTank", "click Stock");
+        Assert.Contains("Stock can't be pressed.", screen);
+        screen = Run("click Repair");
+        Assert.Contains("Repair: £0", screen);
+        Assert.Contains("Capacity: 0/1", screen);
+        Assert.Contains("Carrying 2 of 3: Clownfish, Guppy", Run("click Stock"));
+        screen = Run("click Upgrade");
+        Assert.Contains("Upgrade: £20", screen);
+        Assert.Contains("Capacity: 1/2", screen);
+        Run("click Upgrade");
+        Assert.Contains("Upgrade: £MAX LEVEL", Run("click Upgrade"));
+        Assert.DoesNotContain("Upgrade: £MAX LEVEL", Run("walk Floor"));
+    }
+
+    [Fact]
+    public void ATillIsRepairedThenPurchased()
+    {
+        Assert.Contains("Upgrade can't be pressed.", Play("walk Till", "click Upgrade"));
+        Assert.Contains("[Purchase]", Run("click Repair"));
+        string[] screen = Run("click Purchase");
+        Assert.Contains("[Purchase] (can't be pressed)", screen);
+        Assert.Equal(2, screen.Count(line => line == "N/A"));
+        screen = Run("walk BasicTank");
+        Assert.Contains("Capacity: 0/0", screen);
+        Assert.Contains("[Stock] (can't be pressed)", screen);
+    }
+
+    [Fact]
+    public void AHiredWorkerStaffsTheTillAndRechargesAtTheCharger()
+    {
+        Play("walk Till", "click Repair", "click Purchase", "walk Floor", "click Hire");
+        Worker worker = Object.FindObjectOfType<Worker>();
+        CashierSpot till = Object.FindObjectsOfType<CashierSpot>().First(spot => spot.type == "till");
+        ChargingPoint charger = Object.FindObjectOfType<ChargingPoint>();
+        Material material = worker.GetComponent<Renderer>().sharedMaterial;
+        Assert.True(Vector3.Distance(new Vector3(0, 0, -10), worker.transform.position) < 1);
+        Assert.Same(worker, till.CheckWorker);
+
+        Run("frames 200");
+        Assert.Equal(till.transform.position, worker.transform.position);
+        Color working = material.GetColor("_myColor");
+        Run("frames 2000");
+        Assert.True(material.GetColor("_myColor").r > working.r && material.GetColor("_myColor").g < working.g);
+
+        Run("frames 1300");
+        Assert.Null(till.CheckWorker);
+        Assert.Same(worker, charger.CheckWorker);
+        Run("frames 300");
+        Assert.Equal(charger.transform.position, worker.transform.position);
+        Run("frames 4000");
+        Assert.Same(worker, till.CheckWorker);
+    }
+
+    [Fact]
+    public void TheCameraEasesTowardThePlayerPlusItsStartingOffset()
+    {
+        Assert.Contains("Camera at (5.00, 10.00, -15.00)", Play("walk Till"));
+        Assert.Contains("Camera at (10.00, 10.00, -20.00)", Run("frames 20"));
     }
 }
