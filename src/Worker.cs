@@ -70,8 +70,6 @@ public class Worker : MonoBehaviour
         }
 
         else if (_resting && !_hasJob) {
-            _charging = true;
-            _resting = false;
             Debug.Log("Set Charging Destination" + _resting);
             SetCharging();
         }
@@ -84,9 +82,9 @@ public class Worker : MonoBehaviour
                 _energy += 0.025f ;
             }
             else{
-                // Leaving _charging false makes the next frame look for a job; the charger's
-                // worker slot is not cleared here.
+                // Leaving _charging false makes the next frame look for a job; the charger is freed.
                 _charging = false;
+                _point.RemoveWorker();
             }
         }
 
@@ -136,11 +134,11 @@ public class Worker : MonoBehaviour
 
     void SetCharging() {
         foreach (ChargingPoint point in _points) {
-            // If every charger is taken, no destination is set and the worker stays charging with
-            // no point.
+            // If every charger is taken, the worker stays resting and tries again next frame.
             if (point.CheckWorker == null) {
                 _point = point;
                 _charging = true;
+                _resting = false;
                 _navMeshAgent.SetDestination(_point.transform.position);
                 _point.SetWorker(this);
                 return;

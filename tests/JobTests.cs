@@ -103,6 +103,31 @@ public class JobTests
     }
 
     [Fact]
+    public void TwoWorkersTakeTurnsAtTheOneCharger()
+    {
+        Play("walk Till", "click Repair", "click Purchase", "walk Floor", "click Hire", "click Hire");
+        Worker[] workers = Object.FindObjectsOfType<Worker>();
+        CashierSpot till = Object.FindObjectsOfType<CashierSpot>().First(spot => spot.type == "till");
+        ChargingPoint charger = Object.FindObjectOfType<ChargingPoint>();
+        bool[] charging = new bool[2];
+        int[] backAtTheTill = new int[2];
+        for (int sample = 0; sample < 180; sample++) {
+            Run("frames 100");
+            for (int i = 0; i < 2; i++) {
+                if (charger.CheckWorker == workers[i]) {
+                    charging[i] = true;
+                }
+                else if (charging[i] && till.CheckWorker == workers[i]) {
+                    charging[i] = false;
+                    backAtTheTill[i]++;
+                }
+            }
+        }
+        Assert.Equal(2, backAtTheTill[0]);
+        Assert.Equal(1, backAtTheTill[1]);
+    }
+
+    [Fact]
     public void TheCameraEasesTowardThePlayerPlusItsStartingOffset()
     {
         Assert.Contains("Camera at (5.00, 10.00, -15.00)", Play("walk Till"));
