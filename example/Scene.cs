@@ -28,8 +28,7 @@ public static class Scene
             Fish(Prefab("Guppy"), UnitTypes.ContainerType.BasicTank),
             Fish(Prefab("Clownfish"), UnitTypes.ContainerType.SaltTank) }));
 
-        GameObject counter = Make("Counter", 0, 10);
-        Add<Collider>(counter, ("radius", 1.5f));
+        GameObject counter = Trigger(Make("Counter", 0, 10));
         GameObject counterMenu = Child("CounterMenu", counter);
         Add<MenuPopUp>(counter, ("_menuItem", counterMenu));
         Button basic = AddButton(Child("Basic", counterMenu), "Basic");
