@@ -122,8 +122,8 @@ public class Exibit : MonoBehaviour
     public int Level {
         get { return _level; }
         set {
-            // The value passed in is ignored; each set raises the level by one, up to _maxLevel.
-            if (_level < _maxLevel) {
+            // The value passed in is ignored; each set raises the level by one, up to _maxLevel - 1.
+            if (_level < _maxLevel - 1) {
                 _level++;
             }
         }

@@ -60,6 +60,9 @@ public class JobTests
         Assert.Contains("Capacity: 1/2", screen);
         Run("click Upgrade");
         Assert.Contains("Upgrade: £MAX LEVEL", Run("click Upgrade"));
+        Exibit tank = Object.FindObjectsOfType<Exibit>().First(e => e.type == UnitTypes.ContainerType.BasicTank);
+        tank.Level = tank.Level + 1;
+        Assert.Equal(40, tank.Cost);
         Assert.DoesNotContain("Upgrade: £MAX LEVEL", Run("walk Floor"));
     }
 
