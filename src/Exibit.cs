@@ -41,7 +41,8 @@ public class Exibit : MonoBehaviour
             }
             else if (_menuItem.pressed[0] && _level >= _maxLevel - 1) {
                 SetUpgrade("MAX LEVEL");
-
+                _menuItem.pressed[0] = false;
+                _menuItem.buttons[0].interactable = false;
             }
 
             if (_menuItem.pressed[1]) {
