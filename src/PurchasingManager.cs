@@ -29,30 +29,29 @@ public class PurchasingManager : MonoBehaviour
 
         foreach (Animal animal in animals) {
 
-            // Only BasicTank animals get a button, so the buttons list holds basic fish only.
-            if (animal.AnimalType == UnitTypes.ContainerType.BasicTank) {
+            // Every animal gets a button, labelled with its name; BasicFish and SaltFish show each
+            // category's own.
 
 
-                Button inst = Instantiate(button, holders.transform);
-                buttons.Add(inst);
+            Button inst = Instantiate(button, holders.transform);
+            buttons.Add(inst);
 
-                inst.gameObject.GetComponentInChildren<Text>().text = animal.Name;
+            inst.gameObject.GetComponentInChildren<Text>().text = animal.Name;
 
 
-                // The animal is captured per iteration; the click adds that prefab's Animal to the
-                // player only while the player has space.
-                inst.onClick.AddListener(delegate {
+            // The animal is captured per iteration; the click adds that prefab's Animal to the
+            // player only while the player has space.
+            inst.onClick.AddListener(delegate {
 
-                    Player player = FindObjectOfType<Player>();
-                    if (player.ListSize() < player.MaxCapacity) {
-                        player.AddAnimal(animal);
-                    }
+                Player player = FindObjectOfType<Player>();
+                if (player.ListSize() < player.MaxCapacity) {
+                    player.AddAnimal(animal);
+                }
 
-                });
+            });
 
-                // Buttons start hidden, and BasicFish or SaltFish shows them.
-                inst.gameObject.SetActive(false);
-            }
+            // Buttons start hidden, and BasicFish or SaltFish shows them.
+            inst.gameObject.SetActive(false);
         }
 
         holders.gameObject.SetActive(false);
@@ -68,11 +67,11 @@ public class PurchasingManager : MonoBehaviour
 
         foreach (Button button in buttons) {
 
-            // Every button is shown if any animal of the category exists; buttons are not matched
-            // to their animal.
+            // A button is shown only for the animal whose name it bears.
             foreach (Animal animal in animals) {
 
-                if (animal.AnimalType == UnitTypes.ContainerType.BasicTank) {
+                if (animal.AnimalType == UnitTypes.ContainerType.BasicTank
+                    && button.GetComponentInChildren<Text>().text == animal.Name) {
 
                     button.gameObject.SetActive(true);
                 }
@@ -91,7 +90,8 @@ public class PurchasingManager : MonoBehaviour
 
             foreach (Animal animal in animals) {
 
-                if (UnitTypes.ContainerType.SaltTank == animal.AnimalType) {
+                if (UnitTypes.ContainerType.SaltTank == animal.AnimalType
+                    && button.GetComponentInChildren<Text>().text == animal.Name) {
 
                     button.gameObject.SetActive(true);
                 }

@@ -36,6 +36,12 @@ public class JobTests
         Assert.Contains("[Salt]", screen);
         Assert.DoesNotContain("[Basic]", Run("walk Floor"));
 
+        screen = Play("walk Counter", "click Salt");
+        Assert.Contains("[Clownfish]", screen);
+        Assert.DoesNotContain("[Goldfish]", screen);
+        Assert.Contains("Carrying 1 of 3: Clownfish", Run("click Clownfish"));
+        Assert.DoesNotContain("[Clownfish]", Run("click Basic"));
+
         Play("walk Counter", "click Basic");
         Image[] images = Object.FindObjectsOfType<Image>();
         Assert.Equal(images.First(i => i.gameObject.name == "Basic").color, images.First(i => i.gameObject.name == "FishPanel").color);
