@@ -22,8 +22,7 @@ public class MenuPopUp : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any collider that leaves closes the menu, not only the player.
-        if (_menuItem.activeSelf) {
+        if (other.gameObject.name == "Player" && _menuItem.activeSelf) {
             _menuItem.SetActive(false);
         }
     }
