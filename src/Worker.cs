@@ -76,7 +76,7 @@ public class Worker : MonoBehaviour
         else if (_charging && !_resting && _point.InCharger(transform.position)) {
 
             Debug.Log("Charging"+ _charging);
-            if (_energy < 100) {
+            if (_energy < maxEnergy) {
                 // Gains 0.025 per frame against a drain of 0.03, so refilling from 0 to 100 takes
                 // 4000 frames.
                 _energy += 0.025f ;
