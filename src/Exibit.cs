@@ -72,21 +72,21 @@ public class Exibit : MonoBehaviour
     public void GetAnimals() {
 
         Player player = FindObjectOfType<Player>();
-        List<Animal> extras = new List<Animal>();
+        List<Animal> moved = new List<Animal>();
 
         foreach (Animal animal in player.Animals) {
             // Only matching fish go in, and the count check stops at this level's capacity; extra
             // fish stay with the player.
             if (animal.AnimalType == this.type && _inTank.Count < _maxAmount[_level]) {
                 _inTank.Add(animal);
-                extras.Add(animal);
+                moved.Add(animal);
             }
         }
 
         // Removal happens after the loop because removing from player.Animals while enumerating it
         // would throw.
-        for (int i = extras.Count - 1; i >= 0; i--) {
-            player.RemoveAnimal(extras[i]);
+        for (int i = moved.Count - 1; i >= 0; i--) {
+            player.RemoveAnimal(moved[i]);
         }
     }
 
